@@ -82,7 +82,13 @@ public class LevelTests
         Assert.Equal("InterrupteurOn", Sprite("Interrupteur"));
         Assert.Contains(Played("Interrupteur"), new[] { "Switch1", "Switch2" });
 
+        level.Enter("Interrupteur", "J1Ame");
+        Assert.Equal("PorteSciV", Sprite("PorteSci"));
+        level.Enter("Interrupteur", "Escaliers");
+        Assert.Equal("PorteSciV", Sprite("PorteSci"));
+
         level.Exit("Interrupteur", "J2Scientifique");
+        level.Exit("Interrupteur", "J1Ame");
         level.Enter("Interrupteur", "J1Ame");
         Assert.Equal("PorteSci", Sprite("PorteSci"));
         Assert.Equal("PorteAme", Sprite("PorteAme"));

@@ -44,18 +44,18 @@ public class Interrupteur : MonoBehaviour
             {
                 ButtonReset = true;
                 ButtonActivation = !ButtonActivation; //Inverse l'état du bouton
-            }
-        }
 
-        if (ButtonActivation) //Le bouton est actif
-        {
-            spriteRenderer.sprite = spriteOn; //Sprite lumineux
-            InvertDoors(PortesAInverser); //Inverse les portes
-        }
-        else
-        {
-            spriteRenderer.sprite = spriteOff; //Sprite inactif
-            InvertDoors(PortesAInverser); //Inverse aussi les portes
+                if (ButtonActivation) //Le bouton est actif
+                {
+                    spriteRenderer.sprite = spriteOn; //Sprite lumineux
+                    InvertDoors(PortesAInverser); //Inverse les portes
+                }
+                else
+                {
+                    spriteRenderer.sprite = spriteOff; //Sprite inactif
+                    InvertDoors(PortesAInverser); //Inverse aussi les portes
+                }
+            }
         }
     }
 
