@@ -96,20 +96,25 @@ public class LevelTests
     }
 
     [Fact]
-    public void BigDoorSwitchOpensTheBigDoorForTheSoulAndClosesIt()
+    public void BigDoorSwitchOpensTheBigDoorForTheSoulUntilSheLeavesAndClosesIt()
     {
         level.Enter("InterrupteurGrossePorte", "J1Ame");
+        level.Exit("InterrupteurGrossePorte", "J1Ame");
         Assert.Equal("GrossePorteO", Sprite("GrossePorte"));
         Assert.Equal("DoorOpen", Played("InterrupteurGrossePorte"));
         level.Enter("GrossePorte", "J2Scientifique");
         level.Enter("GrossePorte", "J1Ame");
         Assert.True(Through("GrossePorte", "J1Ame"));
         Assert.False(Through("GrossePorte", "J2Scientifique"));
+        level.Exit("GrossePorte", "J1Ame");
+        Assert.False(Through("GrossePorte", "J1Ame"));
 
-        level.Exit("InterrupteurGrossePorte", "J1Ame");
-        level.Enter("InterrupteurGrossePorte", "J1Ame");
+        level.Enter("GrossePorte", "J1Ame");
+        level.Enter("InterrupteurGrossePorte", "J2Scientifique");
         Assert.Equal("GrossePorte", Sprite("GrossePorte"));
         Assert.Equal("DoorClose", Played("InterrupteurGrossePorte"));
+        level.Exit("GrossePorte", "J1Ame");
+        Assert.False(Through("GrossePorte", "J1Ame"));
     }
 
     [Fact]

@@ -55,5 +55,12 @@ public class Porte : MonoBehaviour
                 Physics2D.IgnoreCollision(coll.gameObject.GetComponent<Collider2D>(), GetComponent<BoxCollider2D>(), false);
             }
         }
+        else if (spriteRenderer.sprite.name == "GrossePorteO" || spriteRenderer.sprite.name == "GrossePorteVO" || spriteRenderer.sprite.name == "GrossePorte" || spriteRenderer.sprite.name == "GrossePorteV") //Grande porte, ouverte ou refermée
+        {
+            if (coll.gameObject.name == "J1Ame")
+            {
+                Physics2D.IgnoreCollision(coll.gameObject.GetComponent<Collider2D>(), GetComponent<BoxCollider2D>(), false);
+            }
+        }
     }
 }
