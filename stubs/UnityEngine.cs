@@ -169,6 +169,15 @@ namespace UnityEngine
             this.y = y;
         }
 
+        public Vector2 normalized
+        {
+            get
+            {
+                float length = (float)Math.Sqrt(x * x + y * y);
+                return length > 0 ? new Vector2(x / length, y / length) : new Vector2(0, 0);
+            }
+        }
+
         public static Vector2 operator *(Vector2 v, float d)
         {
             return new Vector2(v.x * d, v.y * d);

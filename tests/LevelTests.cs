@@ -54,6 +54,9 @@ public class LevelTests
         level.Frame(KeyCode.RightArrow);
         level.Frame(KeyCode.RightArrow, KeyCode.Space);
         Assert.Equal(new Vector2(50, 0), Velocity("J1Ame"));
+        level.Frame(KeyCode.UpArrow);
+        MonoBehaviour.PassTime(0.3f);
+        Assert.Equal(new Vector2(0, 10), Velocity("J1Ame"));
     }
 
     [Fact]

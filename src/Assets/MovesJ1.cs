@@ -124,7 +124,7 @@ public class MovesJ1 : MonoBehaviour
         Debug.Log("Dash!");
         gameObject.GetComponent<Rigidbody2D>().velocity *= 5f;
         yield return new WaitForSeconds(.3f);
-        gameObject.GetComponent<Rigidbody2D>().velocity *= (1f / 5f);
+        gameObject.GetComponent<Rigidbody2D>().velocity = gameObject.GetComponent<Rigidbody2D>().velocity.normalized * 10f; //Revient à la vitesse de marche, même si la direction a changé
         inDash = false;
     }
 
