@@ -61,7 +61,7 @@ public class MovesJ2 : MonoBehaviour
                 Left = false;
                 Right = false;
                 Face = true;
-                Back = false; ;
+                Back = false;
             }
 
             else if (!Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.Z) && !Input.GetKey(KeyCode.D) && !Input.GetKey(KeyCode.Q))
