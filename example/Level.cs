@@ -68,11 +68,11 @@ public class Level
         Switch("InterrupteurGrossePorte", true, Door("GrossePorte"));
 
         Add("PorteJ1Ame").AddComponent<PorteAme>().J1Ame = ame;
-        var porteSci = Add("PorteJ2Sci");
-        var scientifique = porteSci.AddComponent<PorteSci>();
-        scientifique.J2Sci = sci;
-        scientifique.spriteRenderer = porteSci.AddComponent<SpriteRenderer>();
-        scientifique.spriteRenderer.sprite = Named<Sprite>("PorteSci")[0];
+        var porteJ2Sci = Add("PorteJ2Sci");
+        var porte = porteJ2Sci.AddComponent<PorteSci>();
+        porte.J2Sci = sci;
+        porte.spriteRenderer = porteJ2Sci.AddComponent<SpriteRenderer>();
+        porte.spriteRenderer.sprite = Named<Sprite>("PorteSci")[0];
 
         var escaliers = Add("Escaliers").AddComponent<Escaliers>();
         escaliers.J1Ame = ame;
